@@ -60,8 +60,6 @@ public class GameCursor : MonoBehaviour {
 					fadeOut = true;
 				} else {
 					ui.SetActive(true);
-					GameObject.Find("Canvas/Restart/Text").GetComponent<Text>().text = "Play Again";
-					GameObject.Find("Canvas/ToMenu/Text").GetComponent<Text>().text = "Main Menu";
 					GameObject.Find("Spawner").GetComponent<Pause>().onUnpause();
 					align = true;
 					delayTime = 0;

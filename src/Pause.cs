@@ -78,8 +78,11 @@ public class Pause : MonoBehaviour {
 	/// Leaves paused true, so the game stays frozen until Align calls onAlign.
 	/// </summary>
 	public void onUnpause() {
+		GameObject.Find("Canvas/Restart/Text").GetComponent<Text>().text = "Play Again";
+		GameObject.Find("Canvas/ToMenu/Text").GetComponent<Text>().text = "Main Menu";
 		resume.SetActive(false);
 		menu.SetActive(false);
+		leap.GetComponent<GameCursor>().align = true;
 		GameObject.Find("Canvas/Ready").GetComponent<Text>().text = "Align pointer to resume";
 	}
 
