@@ -6,7 +6,7 @@ using UnityEngine;
 namespace Leap {
 	// The one tracker state that every Controller reads.
 	public static class Tracker {
-		public static bool connected = true;
+		public static bool connected;
 		public static Vector tip; // the frontmost pointable's tip in millimetres, zero while none is seen
 		public static Hand hand; // null while no hand is seen
 
