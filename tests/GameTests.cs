@@ -14,12 +14,6 @@ public class GameTests : Play {
 
 	static bool Paused () { return Find("Spawner").GetComponent<Pause>().paused; }
 
-	// Reached once Menu has loaded, the ship out of the walls' reach unless the test is of death.
-	static void LoadGame (bool walls = false) {
-		Type("wait 4.5", "load Game");
-		Find("Player").GetComponent<Collider>().enabled = walls;
-	}
-
 	[Fact]
 	public void TheShipFollowsThePointersHeight () {
 		LoadGame();

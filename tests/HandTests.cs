@@ -34,7 +34,8 @@ public class HandTests : Play {
 
 	[Fact]
 	public void AShipIgnoringTheWallsPassesThroughThemAlive () {
-		Type("wait 4.5", "load Game", "point 0 400 0", "wait 0.02");
+		LoadGame(true);
+		Type("point 0 400 0", "wait 0.02");
 		GameObject player = Find("Player");
 		GameObject[] walls = Walls();
 		foreach (GameObject wall in walls)

@@ -22,6 +22,12 @@ public abstract class Play {
 			Host.Do(command);
 	}
 
+	// Reached once Menu has loaded, the ship out of the walls' reach unless the test is of death.
+	protected static void LoadGame (bool walls = false) {
+		Type("wait 4.5", "load Game");
+		Find("Player").GetComponent<Collider>().enabled = walls;
+	}
+
 	protected static GameObject Find (string name) { return GameObject.Find(name); }
 
 	protected static string Text (string name) { return Find(name).GetComponent<Text>().text; }
