@@ -24,7 +24,7 @@ public class Align : MonoBehaviour {
 			point = GameObject.Find("Main Camera").GetComponent<Camera>().WorldToScreenPoint(GameObject.Find("Player").transform.position);
 
 			// Offsetting by half the size centres the orb on the ship's screen height.
-			gameObject.GetComponent<RectTransform>().SetInsetAndSizeFromParentEdge(RectTransform.Edge.Top, point.y - (size / 2), size);	
+			gameObject.GetComponent<RectTransform>().SetInsetAndSizeFromParentEdge(RectTransform.Edge.Bottom, point.y - (size / 2), size);	
 		
 		//Align movement 
 		} else if (align) {

@@ -110,7 +110,7 @@ public class GameCursor : MonoBehaviour {
 				// the screen.
 				gameObject.GetComponent<RectTransform>().SetInsetAndSizeFromParentEdge(RectTransform.Edge.Left, 
 				 	Mathf.Clamp(pointer.x*multiplier/40 + Screen.width/2 - size/2, -size/2, Screen.width - size/2), size);
-				gameObject.GetComponent<RectTransform>().SetInsetAndSizeFromParentEdge(RectTransform.Edge.Top, 
+				gameObject.GetComponent<RectTransform>().SetInsetAndSizeFromParentEdge(RectTransform.Edge.Bottom, 
 					Mathf.Clamp(pointer.y*multiplier/40 - Screen.height - (size/2), -size/2, Screen.height - size/2), size);	
 			// If in menu alignment, center in X and set Y to current vertical height
 			} else {
@@ -118,7 +118,7 @@ public class GameCursor : MonoBehaviour {
 				// player can see how far off it is.
 				gameObject.GetComponent<RectTransform>().SetInsetAndSizeFromParentEdge(RectTransform.Edge.Left, 
                      Screen.width/2 - size/2, size);
-				gameObject.GetComponent<RectTransform>().SetInsetAndSizeFromParentEdge(RectTransform.Edge.Top, 
+				gameObject.GetComponent<RectTransform>().SetInsetAndSizeFromParentEdge(RectTransform.Edge.Bottom, 
                      Mathf.Clamp(GameObject.Find("Main Camera").GetComponent<Camera>().WorldToScreenPoint(new Vector3(0, GameObject.Find("Player").GetComponent<Movement>().Vertical())).y - (size / 2), - size / 2, Screen.height - size / 2), size);
 			}
 		} else {

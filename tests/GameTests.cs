@@ -101,9 +101,9 @@ public class GameTests : Play {
 	public void TheDeathScreenPlaysAgainOrGoesToTheMenu () {
 		Type("wait 4.5", "point 0 289 0", "wait 2");
 		Assert.Equal(1, Count("loaded Game"));
-		Type("point 0 400 0", "wait 2", "point 0 263 0", "wait 2");
+		Type("point 0 400 0", "wait 2", "point 0 280 0", "wait 2");
 		Assert.Equal(2, Count("loaded Game"));
-		Type("point 0 400 0", "wait 2", "point 0 286 0", "wait 2");
+		Type("point 0 400 0", "wait 2", "point 0 256 0", "wait 2");
 		Assert.Equal(2, Count("loaded Menu"));
 	}
 
@@ -121,7 +121,7 @@ public class GameTests : Play {
 		string score = Text("Canvas/Score");
 		Color stone = Background();
 		int count = Walls().Length;
-		Type("point 0 263 0", "wait 1.1");
+		Type("point 0 280 0", "wait 1.1");
 		Assert.Equal(x, Walls()[0].transform.position.x);
 		Assert.Equal(count, Walls().Length);
 		Assert.Equal(score, Text("Canvas/Score"));
@@ -129,6 +129,8 @@ public class GameTests : Play {
 		Assert.Equal(light, Daylight());
 		Assert.Equal("Align pointer to resume", Text("Canvas/Ready"));
 		Assert.True(Find("Canvas/Orb").GetComponent<Image>().enabled);
+		// The pointer's orb stands at the height it would give the ship: 1.2 units (92 pixels) above it.
+		Assert.Equal(384 + 1.2f * 76.8f, Find("Canvas/Leap").transform.position.y, 1);
 		Type("wait 0.5");
 		Assert.True(Paused());
 		Type("point 0 251 0", "wait 0.1");
@@ -158,7 +160,7 @@ public class GameTests : Play {
 		Assert.Null(Find("Canvas"));
 		Type("connect", "wait 0.1");
 		Assert.Equal("Game Paused", Text("Canvas/Ready"));
-		Type("point 0 286 0", "wait 2.5");
+		Type("point 0 256 0", "wait 2.5");
 		Assert.Equal(2, Count("loaded Menu"));
 		Assert.True(Find("Music(Clone)").audio.isPlaying);
 	}
