@@ -31,8 +31,8 @@ public class Pause : MonoBehaviour {
 		}
 
 		isDead = player.GetComponent<Movement>().isDead;	
-		// A disconnect auto-pauses, and the menu UI stays hidden until the tracker reconnects.
-		if (!connected && !paused) {
+		// A disconnect auto-pauses a live run, and the menu UI stays hidden until the tracker reconnects.
+		if (!connected && !paused && !isDead) {
 			ui.SetActive(false);
 			onPause();
 		} else if (connected && paused) {
