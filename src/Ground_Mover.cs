@@ -3,11 +3,11 @@ using UnityEngine;
 public class Ground_Mover : MonoBehaviour {
 
 	private float speed;
-	private Movement hasHit;
+	private Movement playerMovement;
 	
 	// Use this for initialization
 	void Start () {
-		hasHit = GameObject.FindWithTag("Player").GetComponent<Movement>();
+		playerMovement = GameObject.FindWithTag("Player").GetComponent<Movement>();
 	}
 	
 	// Update is called once per frame
@@ -16,7 +16,7 @@ public class Ground_Mover : MonoBehaviour {
 		speed = GameObject.FindWithTag("GameController").GetComponent<Spawner>().speed;
 
 		// Move off the screen
-		if (!hasHit.isDead) { 
+		if (!playerMovement.isDead) { 
 			// Stops only on death, not on pause.
 			transform.position = new Vector3(transform.position.x - speed * Time.deltaTime,
 			                                 transform.position.y, transform.position.z);

@@ -7,14 +7,14 @@ public class Placement : MonoBehaviour {
 	private float height;
 	private float startTime;
 	private float speed;
-	private Movement hasHit;
+	private Movement playerMovement;
 	private bool isPaused;
 	
 	// Use this for initialization
 	void Start () {
 		// Overrides any value assigned in the inspector.
 		player = GameObject.FindWithTag("Player").transform;
-		hasHit = GameObject.FindWithTag("Player").GetComponent<Movement>();
+		playerMovement = GameObject.FindWithTag("Player").GetComponent<Movement>();
 		// Random depth offset within ±0.3.
 		transform.position = new Vector3(transform.position.x, transform.position.y, Random.Range(-0.3f, 0.3f));
 	}
@@ -24,7 +24,7 @@ public class Placement : MonoBehaviour {
 		isPaused = GameObject.Find("Spawner").GetComponent<Pause>().paused;
 		speed = GameObject.FindWithTag("GameController").GetComponent<Spawner>().speed;
 		// The entire environment object(the background object) moves off the screen
-		if (!hasHit.isDead && !isPaused) { 
+		if (!playerMovement.isDead && !isPaused) { 
 			// Freezes on pause and on death. Speed is re-read so it tracks the Spawner's ramp.
 			transform.position = new Vector3(transform.position.x - speed * Time.deltaTime,
 			                                 transform.position.y, transform.position.z);

@@ -5,7 +5,7 @@ using Leap;
 public class Restart : MonoBehaviour {
 
 	private Text restartMessage;
-	private Movement hasHit;
+	private Movement playerMovement;
 	private float time;
 	public GameObject replayButton;
 	public GameObject menuButton;
@@ -24,7 +24,7 @@ public class Restart : MonoBehaviour {
 		time = 0;
 		restartMessage = GetComponent<Text>();
 		restartMessage.text = "Get Ready!";
-		hasHit = GameObject.FindWithTag("Player").GetComponent<Movement>();
+		playerMovement = GameObject.FindWithTag("Player").GetComponent<Movement>();
 	}
 	
 	// Update is called once per frame
@@ -41,7 +41,7 @@ public class Restart : MonoBehaviour {
 			// Restores full opacity for later messages.
 			restartMessage.color = new Color(0.75f, 0.75f, 0.75f, 1);
 		}
-		if (hasHit.isDead && !died) { // Start the death screen
+		if (playerMovement.isDead && !died) { // Start the death screen
 			replayButton.SetActive(true);
 			menuButton.SetActive(true);
 			cursor.SetActive(true);
@@ -60,7 +60,7 @@ public class Restart : MonoBehaviour {
 		}
 
 		// Re-set every frame for the first 3 seconds while alive, overwriting any other text.
-		if (time <= 3 && !isPaused && !hasHit.isDead) {
+		if (time <= 3 && !isPaused && !playerMovement.isDead) {
 			restartMessage.text = "Get Ready!";
 		}
 		

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class Score : MonoBehaviour {
 	public Text score;
-	private Movement hasHit;
+	private Movement playerMovement;
 	private float time;
 
 	public float scoreValue;
@@ -12,7 +12,7 @@ public class Score : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		hasHit = GameObject.FindWithTag("Player").GetComponent<Movement>();
+		playerMovement = GameObject.FindWithTag("Player").GetComponent<Movement>();
 		score = GetComponent<Text>();
 		time = 0;
 		GameObject.Find("Canvas/HS").GetComponent<Text>().text = "Highscore: " + 
@@ -22,12 +22,12 @@ public class Score : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		isPaused = GameObject.Find("Spawner").GetComponent<Pause>().paused;
-		if (!hasHit.isDead && !isPaused) {
+		if (!playerMovement.isDead && !isPaused) {
 			time += Time.deltaTime;
 			// Ten points per second of alive, unpaused play: 12.34 s gives 123.
 			scoreValue = Mathf.Round(time * 10);
 			score.text = "Score: " + scoreValue;
-		} else if (hasHit.isDead) { 
+		} else if (playerMovement.isDead) { 
 			// Runs every frame after death. The comparison keeps the stored best from being
 			// lowered.
 			if(PlayerPrefs.GetFloat("highscore") < scoreValue) { // Store a highscore if greater

@@ -7,14 +7,14 @@ public class Spawner : MonoBehaviour {
 	public float speed;
 	private float lastSpawn;
 	private float time;
-	private Movement hasHit;
+	private Movement playerMovement;
 	private float spawnNumber;
 	private float position;
 	private float between = 10;
 
 	// Use this for initialization
 	void Start () {
-		hasHit = GameObject.FindWithTag("Player").GetComponent<Movement>();
+		playerMovement = GameObject.FindWithTag("Player").GetComponent<Movement>();
 		lastSpawn = Time.time;
 		time = Time.time;
 		Screen.showCursor = false;
@@ -32,16 +32,16 @@ public class Spawner : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Increase difficulty as score increases
-		if (spawnNumber >= 60 && !hasHit.isDead) {
+		if (spawnNumber >= 60 && !playerMovement.isDead) {
 			// After 60 spawns, speed rises each frame by 0.12/spawnNumber, so the growth slows.
 			speed += 0.12f/spawnNumber;
 		}
-		if (Time.time >= time + 50/speed && !hasHit.isDead) {
+		if (Time.time >= time + 50/speed && !playerMovement.isDead) {
 			time = Time.time;
 		}
 
 		// Spawn places along the scene
-		if (Time.time > lastSpawn + 0.5/speed && !hasHit.isDead) {
+		if (Time.time > lastSpawn + 0.5/speed && !playerMovement.isDead) {
 			// Random walk of the gap centre, clamped so both gap edges stay within ±4.5.
 			position = Mathf.Clamp(position + Random.Range(-0.5f, 0.5f), -4.5f + between/2, 4.5f - between/2);
 			// Start leaves spawnNumber at least 26 here. At 26 the gap is about 3.2, approaching
