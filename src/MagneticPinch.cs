@@ -45,8 +45,8 @@ public class MagneticPinch : MonoBehaviour {
 	void Update () {
 		// Detect pinch
 		bool  curpinch = false, flag = false;
-		HandModel game = GetComponent<HandModel> ();
-		Leap.Hand hand_data = game.GetLeapHand ();
+		HandModel hand_model = GetComponent<HandModel> ();
+		Leap.Hand hand_data = hand_model.GetLeapHand ();
 		if (hand_data == null) {
 			return;
 		}
@@ -70,7 +70,7 @@ public class MagneticPinch : MonoBehaviour {
 			}
 		}
 		
-		Vector3 pinch_position = game.fingers[0].GetTipPosition ();
+		Vector3 pinch_position = hand_model.fingers[0].GetTipPosition ();
 
 		// A grab is picked only on the frame the pinch starts.
 		if (curpinch && !pinching_) {
